@@ -966,7 +966,7 @@ public class database : MonoBehaviour
     }
 
     // 매장 창 제공
-    public void Store_On(bool _item, bool _box)
+    public void Store_On(bool _item, bool _box = false)
     {
         // When o_str is null the guard passes and the next line throws. Salon_On behaves the same
         // way.
