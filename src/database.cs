@@ -708,7 +708,7 @@ public class database : MonoBehaviour
                 // The caller adds _out to its index so that scanning resumes after the inserted
                 // text and does not match markers inside it.
                 _out = _int.Length - 2;
-                char[] _char = new char[_ch.Length + _int.Length - 1];
+                char[] _char = new char[_ch.Length + _int.Length - 2];
                 for (int _k = 0; _k < _ch.Length; _k++)
                 {
                     if (_k <= j)
