@@ -66,6 +66,7 @@ namespace UnityEngine
             Time.time = 0;
             Input.Clear();
             Application.quit = false;
+            AudioSource.played.Clear();
         }
     }
 }

@@ -207,7 +207,9 @@ namespace UnityEngine
         internal void Call(string _name)
         {
             MethodInfo _m = GetType().GetMethod(_name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
-            if (_m != null) { _m.Invoke(this, null); }
+            // as in the engine, an exception is logged and the frame goes on
+            try { if (_m != null) { _m.Invoke(this, null); } }
+            catch (TargetInvocationException _e) { Console.Error.WriteLine(_e.InnerException); }
         }
         internal void Wake()
         {
