@@ -553,16 +553,15 @@ public class database : MonoBehaviour
         // 1.0 at 100. The fourth outfit bonus is added after rounding.
         _bas.s_cha = Mathf.RoundToInt((_bas.d_int * 0.4f + _eta) * (0.6f + Mathf.Min(_bas.d_cln, 100) * 0.004f)) + _plus_status[3];
 
-        // The base hit chance is held between 1 and 90, and holding item 6 multiplies it
-        // afterwards, so the result can reach 99.
-        _bas.d_per = Mathf.Clamp(90 + _bas.s_cha - _bas.d_pri * 0.8f, 1.0f, 90.0f) * (Item_Check(6) ? 1.1f : 1.0f);
-
         // The upper bound on d_pri grows in steps of 10 with s_cha: s_cha 47 gives 120 + 40 = 160.
         // A negative s_cha lowers it below 120.
         int _pri_max = 120 + Mathf.FloorToInt(Mathf.Floor(_bas.s_cha * 0.1f) * 10.0f);
-        // d_pri is clamped to 10..max only after it has already been used for d_per, so a clamped
-        // value takes effect on the next call.
+        // d_pri is clamped to 10..max before it is used for d_per.
         _bas.d_pri = _bas.d_pri < 10 ? 10 : _bas.d_pri > _pri_max ? _pri_max : _bas.d_pri;
+
+        // The base hit chance is held between 1 and 90, and holding item 6 multiplies it
+        // afterwards, so the result can reach 99.
+        _bas.d_per = Mathf.Clamp(90 + _bas.s_cha - _bas.d_pri * 0.8f, 1.0f, 90.0f) * (Item_Check(6) ? 1.1f : 1.0f);
 
         if (o_stt != null)
         {

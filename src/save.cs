@@ -91,6 +91,28 @@ public class save : MonoBehaviour
 
     void Caution_Act()
     {
+        // the slot file: the encrypted <Basic> inside <Data>
+        string _path = "Data/Save/save_" + _num;
+        System.Xml.Serialization.XmlSerializer _xs = new System.Xml.Serialization.XmlSerializer(typeof(Basic));
+        if (_load)
+        {
+            System.Xml.XmlDocument _doc = new System.Xml.XmlDocument();
+            _doc.Load(_path);
+            database._bas = (Basic)_xs.Deserialize(new System.IO.StringReader(EnDe.Decrypt(_doc["Data"].InnerText)));
+            database.Basic_Create();
+            if (database.o_ply != null) database.o_ply.Body_Load();
+            database.Title_On(false);
+        }
+        else
+        {
+            System.IO.StringWriter _sw = new System.IO.StringWriter();
+            using (System.Xml.XmlWriter _w = System.Xml.XmlWriter.Create(_sw, new System.Xml.XmlWriterSettings { OmitXmlDeclaration = true }))
+            {
+                _xs.Serialize(_w, database._bas);
+            }
+            System.IO.Directory.CreateDirectory("Data/Save");
+            System.IO.File.WriteAllText(_path, "<Data>" + EnDe.Encrypt(_sw.ToString()) + "</Data>");
+        }
         database.Notice_On(19, "");
         Button_Off();
     }

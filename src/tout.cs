@@ -224,7 +224,7 @@ public class tout : MonoBehaviour {
             return;
         }
         database._bas.d_eng -= 8 - (database.Item_Check(4) ? 3 : 0);
-        // _num runs 0..99 and wins when _num <= _rate, so a rate of 90 gives about a 91% chance.
+        // _num runs 0..99 and wins when _num < _rate, so a rate of 90 gives a 90% chance.
         int _num = Random.Range(0, 100);
         database.Basic_Create();
         float _gld_bs = database._bas.d_pri;
@@ -263,11 +263,11 @@ public class tout : MonoBehaviour {
         // Charm raises and price lowers the rate. Example: charm 20 at price 100 gives 90+20-80 =
         // 30. The clamp keeps it in 1..90, then item 6 scales it by 1.1.
         float _rate = Mathf.Clamp(90 + database._bas.s_cha - _gld_bs * 0.8f, 1, 90) * (database.Item_Check(6) ? 1.1f : 1.0f);
-        database.Play_Sfx(_num <= _rate ? 3 : 4);
-        if(Box_Exist(_box.succ)) { o_box[(int)_box.succ].SetActive(_num <= _rate ? true : false); }
+        database.Play_Sfx(_num < _rate ? 3 : 4);
+        if(Box_Exist(_box.succ)) { o_box[(int)_box.succ].SetActive(_num < _rate ? true : false); }
         if(Box_Exist(_box.fail)) {
-            o_box[(int)_box.fail].SetActive(_num > _rate ? true : false);
-            if(_num > _rate) {
+            o_box[(int)_box.fail].SetActive(_num >= _rate ? true : false);
+            if(_num >= _rate) {
                 // On a failed pitch the targeted passer-by leaves.
                 if(_ord >= 0 && o_atv.Length > _ord && o_atv[_ord] != null) { o_atv[_ord]._end = true; }
             }
@@ -380,6 +380,9 @@ public class tout : MonoBehaviour {
             database.Notice_On(6);
         }
         void Button_Sleep() {
+            database._bas.s_day++;
+            database._bas.d_eng = database._bas.s_eng;
+            database.Basic_Create();
             database.Play_Sfx(3);
             database.Notice_On(19);
         }
@@ -404,9 +407,8 @@ public class tout : MonoBehaviour {
             }
             switch(_t) {
                 case 0:
-                    // A stat is only refused above 100, and each gain is capped at 100, so
-                    // training at 100 still charges without a gain.
-                    if(database._bas.s_str > 100) {
+                    // A stat at 100 is refused; each gain is capped at 100.
+                    if(database._bas.s_str >= 100) {
                         database.Notice_On(25, database.Text_Load(12, 0));
                         database.Play_Sfx(4);
                         return;
@@ -417,7 +419,7 @@ public class tout : MonoBehaviour {
                     database.Notice_On(26, database.Text_Load(12, 0));
                     break;
                 case 1:
-                    if(database._bas.s_int > 100) {
+                    if(database._bas.s_int >= 100) {
                         database.Notice_On(25, database.Text_Load(13, 0));
                         database.Play_Sfx(4);
                         return;
@@ -428,7 +430,7 @@ public class tout : MonoBehaviour {
                     database.Notice_On(26, database.Text_Load(13, 0));
                     break;
                 case 2:
-                    if(database._bas.s_reg > 100) {
+                    if(database._bas.s_reg >= 100) {
                         database.Notice_On(25, database.Text_Load(14, 0));
                         database.Play_Sfx(4);
                         return;

@@ -123,3 +123,51 @@ public class rule_test
 		}
 	}
 }
+
+public class mend_test
+{
+	// training a stat at 100 is refused and charges nothing
+	[Fact]
+	public void Training_At_Max()
+	{
+		using(play _p = new play())
+		{
+			_p._db._bas.s_reg = 100;
+			_p.Key("hold left 6.5");
+			_p.Key("z");
+			Assert.Equal(new[] { 100, 100, 200 }, new[] { _p._db._bas.s_reg, _p._db._bas.d_eng, _p._db._bas.d_gld });
+			Assert.Equal("Stamina is at its maximum.|", _p.Notices());
+		}
+	}
+
+	// after a price step past the bound, the hit chance is that of the clamped price
+	[Fact]
+	public void Price_Clamp()
+	{
+		using(play _p = new play())
+		{
+			_p.Key("hold left 4.5");
+			_p.Key("up");
+			_p.Key("wait 1");
+			_p.Key("hold right 4");
+			_p._db._bas.d_pri = 10;
+			_p.Key("down");
+			Assert.Equal(10, _p._db._bas.d_pri);
+			Assert.Equal(82, _p._db._bas.d_per);
+		}
+	}
+
+	// a roll equal to the rate fails, so the chance is the one shown
+	[Fact]
+	public void Roll_At_Rate()
+	{
+		using(play _p = new play())
+		{
+			Assert.Equal(74, _p._db._bas.d_per);
+			_p.Passer();
+			_p.Pitch(74);
+			Assert.True(_p.Box(1));
+			Assert.False(_p.Box(0));
+		}
+	}
+}
