@@ -9,7 +9,7 @@ namespace UnityEngine
         None = 0, C = 99, X = 120, Z = 122,
         UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276,
         RightShift = 303, LeftShift = 304,
-        Mouse0 = 323, Mouse1 = 324, Mouse2 = 325
+        Mouse0 = 323, Mouse1 = 324
     }
 
     public static class Input
@@ -24,7 +24,6 @@ namespace UnityEngine
         public static bool GetKeyUp(KeyCode _k) { return _up.Contains(_k); }
         public static bool GetKeyUp(string _k) { return GetKeyUp(Code(_k)); }
         public static bool GetMouseButton(int _b) { return GetKey(KeyCode.Mouse0 + _b); }
-        public static bool GetMouseButtonDown(int _b) { return GetKeyDown(KeyCode.Mouse0 + _b); }
         public static bool GetMouseButtonUp(int _b) { return GetKeyUp(KeyCode.Mouse0 + _b); }
         public static float GetAxis(string _axis) { return _axis == "Mouse ScrollWheel" ? _wheel : 0; }
 

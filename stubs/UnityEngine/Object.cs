@@ -54,7 +54,6 @@ namespace UnityEngine
 
         public Transform transform { get; private set; }
         public string tag = "Untagged";
-        public GameObject gameObject { get { return this; } }
 
         public GameObject(string name) : this(name, new Type[0]) { }
         public GameObject(string name, params Type[] components)
@@ -195,10 +194,7 @@ namespace UnityEngine
         }
     }
 
-    public class Behaviour : Component
-    {
-        public bool enabled = true;
-    }
+    public class Behaviour : Component { }
 
     public class MonoBehaviour : Behaviour
     {

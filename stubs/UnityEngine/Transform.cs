@@ -18,7 +18,7 @@ namespace UnityEngine
         public IEnumerator GetEnumerator() { return _kids.ToArray().GetEnumerator(); }
 
         public virtual Vector3 localPosition { get { return _loc; } set { _loc = value; } }
-        public Vector3 lossyScale
+        Vector3 lossyScale
         {
             get
             {
