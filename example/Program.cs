@@ -105,7 +105,7 @@ public static class host
 		_sb.Append("screen " + Screen.width + "x" + Screen.height + (Screen.fullScreen ? " full" : "") + " | camera " + _c);
 		if(_db.o_obj.activeSelf)
 		{
-			SpriteRenderer _b = _db.o_ply.GetComponentInChildren();
+			SpriteRenderer _b = _db.o_ply._prt != null ? _db.o_ply._prt.body : null;
 			_sb.Append(" | player " + _p + (_b != null && _b.sprite != null ? " " + _b.sprite.name : ""));
 			int _n = 0;
 			foreach(Transform _t in _db.o_tot.o_act._parents){_n++;}
@@ -115,11 +115,6 @@ public static class host
 		if(AudioSource.played.Count > 0){_sb.Append("\nsounds: " + string.Join(" ", AudioSource.played));}
 		AudioSource.played.Clear();
 		return _sb.ToString();
-	}
-	static SpriteRenderer GetComponentInChildren(this player _p)
-	{
-		foreach(Transform _t in _p.transform){return _t.GetComponent<SpriteRenderer>();}
-		return null;
 	}
 	static void Panel(Transform _t, List<string> _out)
 	{
