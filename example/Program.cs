@@ -133,7 +133,7 @@ public static class host
 	{
 		if(!_t.gameObject.activeSelf){return;}
 		// a box or panel of its own
-		if(_t.parent.GetComponent<tout>() != null || _t.GetComponent<scroll>() != null || _t.GetComponent<store_not>() != null)
+		if(_t.parent.GetComponent<tout>() != null || _t.GetComponent<scroll>() != null)
 		{
 			Panel(_t, _out);
 			return;

@@ -63,7 +63,6 @@ namespace UnityEngine
             transform._go = this;
             _comps.Add(transform);
             _roots.Add(this);
-            foreach (Type _t in components) { if (_t != typeof(RectTransform)) { Add(_t); } }
         }
         GameObject() { }
 
@@ -160,7 +159,6 @@ namespace UnityEngine
         public GameObject gameObject { get { return _go; } }
         public Transform transform { get { return _go.transform; } }
         public override string name { get { return _go.name; } set { _go.name = value; } }
-        public string tag { get { return _go.tag; } set { _go.tag = value; } }
         public T GetComponent<T>() where T : class { return _go.GetComponent<T>(); }
 
         static IEnumerable<FieldInfo> Fields(Type _t)
