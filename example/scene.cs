@@ -50,6 +50,7 @@ public static class scene
 		Place(_db, g_wld, place._type.enter, 20, -13.625f)._pos = At("up", g_wld, 22, -1.75f);
 		Place(_db, g_wld, place._type.enter, 26, -1.75f)._pos = At("down", g_wld, 18, -13.625f);
 		Place(_db, g_wld, place._type.price, 30, -1.75f);
+		Place(_db, g_wld, place._type.store_itm, 34, -1.75f);
 		Place(_db, g_wld, place._type.sleep, 33, -13.625f);
 		Place(_db, g_wld, place._type.shower, 37, -13.625f);
 		Place(_db, g_wld, place._type.store_clt, 41, -13.625f);

@@ -103,6 +103,18 @@ public class store_not : MonoBehaviour
                     break;
                 } 
                 break;
+            case 1:
+            case 2:
+                if (database._bas != null && database._bas.h_itm != null && database._bas.h_itm.Length > _num) 
+                {
+                    if (Coin_Check()) { return; }
+                    database.Notice_On(14, _name);
+                    // Type 1 adds the chosen count; type 2 is owned and not worn (1) until the
+                    // item bag wears it.
+                    database._bas.h_itm[_num] = (_typ == 1)? database._bas.h_itm[_num] + _cnt : 1;
+                    database._bas.d_gld -= _pri;
+                }
+                break;
             case 3:
                 if (database._bas != null && database._bas.h_clt != null && database._bas.h_clt.Length > _num) 
                 {

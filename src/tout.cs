@@ -462,6 +462,9 @@ public class tout : MonoBehaviour {
             case 2:
                 Button_Wash();
                 break;
+            case 3:
+                Button_Store(true);
+                break;
             case 4:
                 Button_Store(false);
                 break;
@@ -591,6 +594,7 @@ public class tout : MonoBehaviour {
         switch(_types) {
             case 0: Event_Switcher(_b, 22, 1); break;
             case 4: Event_Switcher(_b, 23, 2); break;
+            case 5: Event_Switcher(_b, 24, 3); break;
             case 6: Event_Switcher(_b, 27, 4); break;
             case 7: Event_Switcher(_b, 31, 5); break;
             case 8: Event_Switcher(_b, 32, 6); break;

@@ -4,6 +4,15 @@ using Xunit;
 public class shop_test
 {
 	static store_item Slot(play _p, int i){return _p._db.o_str.s_par.GetChild(i).GetComponent<store_item>();}
+	// up to the street and right to the item shop, then open it
+	static void Item_Shop_On(play _p)
+	{
+		_p.Key("hold left 4.5");
+		_p.Key("up");
+		_p.Key("wait 1.5");
+		_p.Key("hold right 6");
+		_p.Key("z");
+	}
 
 	// job 14: the clothes shop: arrows, confirm, buy; refused when owned or too dear
 	[Fact]
@@ -64,8 +73,15 @@ public class shop_test
 	{
 		using(play _p = new play())
 		{
-			_p._db._bas.h_itm[6] = 1;
-			_p.Key("hold right 8");
+			_p._db._bas.d_gld = 500;
+			Item_Shop_On(_p);
+			_p.Key("down"); _p.Key("down"); _p.Key("down");
+			_p.Key("z"); _p.Key("z"); _p.Key("x");
+			Assert.Equal(1, _p._db._bas.h_itm[6]);
+			_p.Key("hold left 4");
+			_p.Key("up");
+			_p.Key("wait 1.5");
+			_p.Key("hold right 13.5");
 			_p.Key("z");
 			Assert.Equal("Item bag", _p._db.o_str.t_nam.text);
 			_p.Key("z");
@@ -79,6 +95,41 @@ public class shop_test
 			Assert.Equal(1, _p._db._bas.h_itm[6]);
 			Assert.Equal(74, _p._db._bas.d_per);
 			Assert.EndsWith("Lucky charm taken off.|", _p.Notices());
+		}
+	}
+
+	// job 28: the item shop: a count item in steps of 5 at a scaled price, an equippable item once; refused when too dear or owned
+	[Fact]
+	public void Item_Shop()
+	{
+		using(play _p = new play())
+		{
+			Item_Shop_On(_p);
+			Assert.Equal("Item shop", _p._db.o_str.t_nam.text);
+			_p.Key("z");
+			_p.Key("up");
+			Assert.Equal("20C", _p._db.o_str.o_not.t_coi.text);
+			_p.Key("z");
+			Assert.Equal(new[] { 180, 10 }, new[] { _p._db._bas.d_gld, _p._db._bas.h_itm[0] });
+			Assert.EndsWith("Bought Receipt.|", _p.Notices());
+			_p._db._bas.d_gld = 15;
+			_p.Key("z");
+			_p.Key("up");
+			_p.Key("z");
+			Assert.EndsWith("Not enough coins.|", _p.Notices());
+			Assert.Equal(new[] { 15, 10 }, new[] { _p._db._bas.d_gld, _p._db._bas.h_itm[0] });
+			Assert.True(_p._db.o_str.o_not.gameObject.activeSelf);
+			_p.Key("x");
+			_p._db._bas.d_gld = 500;
+			_p.Key("down"); _p.Key("down"); _p.Key("down");
+			_p.Key("z");
+			Assert.False(_p._db.o_str.o_not.o_set.activeSelf);
+			_p.Key("z");
+			Assert.Equal(new[] { 0, 1 }, new[] { _p._db._bas.d_gld, _p._db._bas.h_itm[6] });
+			_p._db._bas.d_gld = 500;
+			_p.Key("z");
+			Assert.EndsWith("Already owned.|", _p.Notices());
+			Assert.False(_p._db.o_str.o_not.gameObject.activeSelf);
 		}
 	}
 
