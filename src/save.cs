@@ -44,9 +44,9 @@ public class save : MonoBehaviour
     }
     void Option_Next(bool _back)
     {
-        _ord += _back ? -1 : 1;
-        _ord = _ord < 0 ? 2 : _ord > 2 ? 0 : _ord;
-        Event_Option(_ord);
+        int ch = _ord + (_back ? -1 : 1);
+        ch = ch < 0 ? 2 : ch > 2 ? 0 : ch;
+        Event_Option(ch);
     }
     public void Event_Option(int j)
     {

@@ -52,11 +52,11 @@ public class title : MonoBehaviour
 
 	private void	Option_Next(bool _back)
 	{
-		_num	+=	(_back ? -1 : 1);
+		int	ch	=	_num	+ (_back ? -1 : 1);
 		// Wraps across the four entries 0 to 3 that Option_Act handles.
-		_num	=	_num < 0 ? 3 : _num > 3 ? 0 : _num;
+		ch	=	ch < 0 ? 3 : ch > 3 ? 0 : ch;
 
-		Event_Option(_num);
+		Event_Option(ch);
 	}
 	public	void	Event_Option(int j)
 	{

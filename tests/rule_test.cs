@@ -126,6 +126,22 @@ public class rule_test
 
 public class mend_test
 {
+	// an arrow on the title menu and on the save slots plays the move sound
+	[Fact]
+	public void Arrow_Sound()
+	{
+		using(play _p = new play(false))
+		{
+			UnityEngine.AudioSource.played.Clear();
+			_p.Key("down");
+			Assert.Contains("sfx2", UnityEngine.AudioSource.played);
+			_p.Key("z");
+			UnityEngine.AudioSource.played.Clear();
+			_p.Key("down");
+			Assert.Contains("sfx2", UnityEngine.AudioSource.played);
+		}
+	}
+
 	// training a stat at 100 is refused and charges nothing
 	[Fact]
 	public void Training_At_Max()
