@@ -32,9 +32,11 @@ public class caution : MonoBehaviour {
     }
     public void Caution_Act() {
         Caution_Off();
-        // The action is cleared after running, so one confirm can't repeat it.
+        // The action is cleared before it runs, so one confirm can't repeat it and an action that
+        // opens a new caution keeps the new one.
         if(_action == null) { return; }
-        _action.Invoke();
+        UnityAction _act = _action;
         _action = null;
+        _act.Invoke();
     }
 }

@@ -669,7 +669,7 @@ public class database : MonoBehaviour
         // 0: Basic, 1: Data, 2: Notice, 3: Dialog, 4: Detail, 5: Item
         if (_str == null || _str.Length <= _num || _str[_num] == null || _str[_num]._str == null)
         {
-            _sts = new string[1];
+            _sts = new string[] { "" };
             return;
         }
         _sts = _str[_num]._str;

@@ -39,6 +39,8 @@ public class place : MonoBehaviour {
             (database.o_tot._customer == null &&  cus_nul.Contains(_types))
         ) {
             if (o_chk != null) { o_chk.SetActive(false); }
+            // Counts as out of range, so the tout is notified again once suppression ends.
+            _dis = false;
             return;
         }
 

@@ -322,8 +322,8 @@ public class scroll : MonoBehaviour
 		float	max;
 		float	min;
 
-		// Limits are always taken from the height, even when b_x is set.
-		Output_MaxMin(out max, out min, false);
+		// Limits are taken from the width on a horizontal-only bar, else from the height.
+		Output_MaxMin(out max, out min, b_x && !b_y);
 
 		if (b_x)
 		{
@@ -335,7 +335,7 @@ public class scroll : MonoBehaviour
 			Scroll_Move_y(max, min, max);
 		}
 
-		Scroll_Max(false, max, min);
+		Scroll_Max(b_x && !b_y, max, min);
 	}
 	public	void	Scroll_Move(bool _x, float _pos, bool _anc = false)
 	{

@@ -615,7 +615,7 @@ public class tout : MonoBehaviour {
                 break;
             case 3: //손님 오기 전 버튼
                 if(Box_Exist(_box.rtrn)) {
-                    o_box[(int)_box.rtrn].transform.localPosition = new Vector3(0, Box_Active(_box.entr) ? -176 : -128, 0);
+                    o_box[(int)_box.rtrn].transform.localPosition = new Vector3(0, _b ? -176 : -128, 0);
                 }
                 if(Box_Exist(_box.entr)) {
                     // Shown against the rtrn layout above: the return box moves to -176 when enter

@@ -29,6 +29,10 @@ public class boot_test
 			Assert.True(_db.p_msc.isPlaying);
 			Assert.True(_db.o_ttl.gameObject.activeSelf);
 			Assert.False(_db.o_obj.activeSelf || _db.o_tot.gameObject.activeSelf || _db.o_stt.gameObject.activeSelf);
+			// no language file: texts are empty
+			System.IO.File.Delete("Data/English.Xml");
+			_db.Load_String();
+			Assert.Equal("", _db.Text_Load(0, 2, "5"));
 		}
 	}
 }

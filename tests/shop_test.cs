@@ -180,6 +180,13 @@ public class shop_test
 			_p.Key("mouse 10 10");
 			_p.Key("wheel 0.1");
 			Assert.Equal(132 - 11.88f * 132 / 79.2f, _scr.move_obj.anchoredPosition.y, 2);
+			// a horizontal bar resets to its right end
+			_scr.b_x = true;
+			_scr.b_y = false;
+			_scr.s_count = 20;
+			_scr.rc_bar.sizeDelta = new Vector2(198, 12);
+			_scr.Scroll_Reset();
+			Assert.Equal(99 - 0.5f * 416 / 66 / 20 * 198, _scr.rc_scroll.anchoredPosition.x, 2);
 		}
 	}
 }

@@ -125,6 +125,12 @@ public class street_test
 			Assert.Equal(10, _p._db._bas.d_pri);
 			_p.Key("hold up 15");
 			Assert.Equal(120, _p._db._bas.d_pri);
+			// a customer taken and sent away at the spot: the price box shows again
+			_p.Passer();
+			_p.Pitch(0);
+			_p.Key("z");
+			_p.Key("x");
+			Assert.True(_p.Box(6));
 		}
 	}
 
