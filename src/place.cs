@@ -13,11 +13,11 @@ public class place : MonoBehaviour {
     public Transform _pos;
 
     int[] cus_get = new int[]{
-        1,3,17,19,
+        (int)_type.sexplace, (int)_type.enter, (int)_type.sucplace, (int)_type.give,
     };
 
     int[] cus_nul = new int[]{
-        1,    17,19,
+        (int)_type.sexplace,                   (int)_type.sucplace, (int)_type.give,
     };
     
     bool _dis;
@@ -71,7 +71,7 @@ public class place : MonoBehaviour {
     }
 
     /// <summary>
-    /// The numeric order is significant: the index lists above refer to these values cast to int.
+    /// The numeric order is significant: a scene stores each place's type as its number.
     /// </summary>
     public enum _type {
         sleep, sexplace, price, enter, shower, store_itm, store_clt, inven_itm,

@@ -40,8 +40,7 @@ public class tout : MonoBehaviour {
         Object_Create();
     }
     /// <summary>
-    /// Order matches o_box indices; the code also indexes o_box directly with 2 (tout), 5 (strt), 7
-    /// (entr), 8 (sub) and 9 (note), so reordering breaks both.
+    /// Order matches o_box indices.
     /// </summary>
     enum _box { succ, fail, tout, wait, rtrn, strt, pric, entr, sub, note, get, off }
     void Input_Key() {
@@ -130,13 +129,13 @@ public class tout : MonoBehaviour {
         if(Box_Active(_box.sub) == false) {
             // Moves the tout box to -128 when the enter box is shown, otherwise -176; the return
             // box in Event_On uses the opposite pair, so they never overlap.
-            o_box[2].transform.localPosition = new Vector3(0, Box_Active(_box.entr) ? -128 : -176, 0);
+            o_box[(int)_box.tout].transform.localPosition = new Vector3(0, Box_Active(_box.entr) ? -128 : -176, 0);
             if(_customer != null) {
                 _customer.Check_On(true);
                 // A customer who stopped following is dropped here, so the next frame falls back
                 // to picking the nearest passer-by.
                 if(_customer._follow == false) { _customer = null; }
-                o_box[2].SetActive(false);
+                o_box[(int)_box.tout].SetActive(false);
             }
             else {
                 int n = -1;
@@ -155,7 +154,7 @@ public class tout : MonoBehaviour {
                         }
                     }
                 }
-                o_box[2].SetActive(n >= 0 ? true : false);
+                o_box[(int)_box.tout].SetActive(n >= 0 ? true : false);
                 _ord = n;
                 if(n >= 0) {
                     for(int j = 0; j < o_atv.Length; j++) {
@@ -166,7 +165,7 @@ public class tout : MonoBehaviour {
                 }
             }
         }
-        else { o_box[2].SetActive(false); }
+        else { o_box[(int)_box.tout].SetActive(false); }
     }
     void Pose_Check() {
         // Finishes the deal early once the player's pose sequence reaches step 13 at a place (_pos
@@ -448,7 +447,7 @@ public class tout : MonoBehaviour {
         }
         void Button_Note() {
             if(Box_Active(_box.note) == false) { database.Play_Sfx(1); }
-            if(9 < o_box?.Length) { o_box[9].SetActive(true); }
+            if((int)_box.note < o_box?.Length) { o_box[(int)_box.note].SetActive(true); }
             if(t_not != null) { t_not.text = database.Text_Load(_not, 3); }
             database._pause = true;
         }
@@ -588,23 +587,23 @@ public class tout : MonoBehaviour {
         }
     }
     /// <summary>
-    /// Maps an area type to text id and sub action; type 14 also stores which note text to show.
+    /// Maps an area type to text id and sub action; a note also stores which note text to show.
     /// </summary>
     public void Event_On(bool _b, int _types, Transform _pos = null, int _noteNum = 0) {
         switch(_types) {
-            case 0: Event_Switcher(_b, 22, 1); break;
-            case 4: Event_Switcher(_b, 23, 2); break;
-            case 5: Event_Switcher(_b, 24, 3); break;
-            case 6: Event_Switcher(_b, 27, 4); break;
-            case 7: Event_Switcher(_b, 31, 5); break;
-            case 8: Event_Switcher(_b, 32, 6); break;
-            case 9: Event_Switcher(_b, 36, 7); break;
-            case 10: Event_Switcher(_b, 37, 8); break;
-            case 11: Event_Switcher(_b, 38, 9); break;
-            case 12: Event_Switcher(_b, 39, 10); break;
-            case 14: Event_Switcher(_b, 42, 12); _not = _noteNum; break;
-            case 22: Event_Switcher(_b, 58, 16); break;
-            case 2: //현재 시세
+            case (int)place._type.sleep: Event_Switcher(_b, 22, 1); break;
+            case (int)place._type.shower: Event_Switcher(_b, 23, 2); break;
+            case (int)place._type.store_itm: Event_Switcher(_b, 24, 3); break;
+            case (int)place._type.store_clt: Event_Switcher(_b, 27, 4); break;
+            case (int)place._type.inven_itm: Event_Switcher(_b, 31, 5); break;
+            case (int)place._type.inven_clt: Event_Switcher(_b, 32, 6); break;
+            case (int)place._type.salon: Event_Switcher(_b, 36, 7); break;
+            case (int)place._type.train_str: Event_Switcher(_b, 37, 8); break;
+            case (int)place._type.train_int: Event_Switcher(_b, 38, 9); break;
+            case (int)place._type.train_reg: Event_Switcher(_b, 39, 10); break;
+            case (int)place._type.note: Event_Switcher(_b, 42, 12); _not = _noteNum; break;
+            case (int)place._type.key: Event_Switcher(_b, 58, 16); break;
+            case (int)place._type.price: //현재 시세
                 if(Box_Exist(_box.pric)) {
                     o_box[(int)_box.pric].SetActive(_b);
                 }
@@ -613,28 +612,28 @@ public class tout : MonoBehaviour {
                         t_pri.text = database._bas.d_pri.ToString() + "C";
                 }
                 break;
-            case 3: //손님 오기 전 버튼
+            case (int)place._type.enter: //손님 오기 전 버튼
                 if(Box_Exist(_box.rtrn)) {
                     o_box[(int)_box.rtrn].transform.localPosition = new Vector3(0, _b ? -176 : -128, 0);
                 }
                 if(Box_Exist(_box.entr)) {
                     // Shown against the rtrn layout above: the return box moves to -176 when enter
                     // is visible.
-                    o_box[7].SetActive(_b);
+                    o_box[(int)_box.entr].SetActive(_b);
                 }
                 if(_pos != null) { _vec = _pos.position; }
                 break;
         }
     }
     void Event_Switcher(bool _b, int _textNum, int _subNum, string _subs = "") {
-        if(Box_Exist(_box.sub)) { o_box[8].SetActive(_b); }
+        if(Box_Exist(_box.sub)) { o_box[(int)_box.sub].SetActive(_b); }
         if(t_sub != null) { t_sub.text = database.Text_Load(_textNum, 0, _subs); }
         // Leaving an area clears the sub action, so Button_Sub then does nothing.
         sub_typ = _b ? _subNum : 0;
     }
     public void Place_On(bool _b, int _types, Vector3Ints[] _information) {
         if(Box_Exist(_box.strt)) {
-            o_box[5].SetActive(_b);
+            o_box[(int)_box.strt].SetActive(_b);
         }
         _info = _information;
     }
