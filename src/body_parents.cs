@@ -17,7 +17,7 @@ using UnityEngine;
     /// Flips a renderer by setting localScale x to -1 or 1; this also mirrors its children.
     /// </summary>
     protected void Body_Flip (SpriteRenderer _t, bool _f) {
-        if (_t == null || _t == null) { return; }
+        if (_t == null) { return; }
 
         int _v = _f ? -1 : 1;
 

@@ -388,24 +388,24 @@ public class database : MonoBehaviour
     }
 
     // 저장된 실수 설정 불러오기, 없으면 기본값
-    internal static void Pref_Load_Float(ref float _f, float _min, string _name)
+    internal static void Pref_Load_Float(ref float _f, float _def, string _name)
     {
         if (PlayerPrefs.HasKey(_name))
         {
             _f = PlayerPrefs.GetFloat(_name);
             return;
         }
-        _f = _min;
+        _f = _def;
     }
     // 저장된 정수 설정 불러오기, 없으면 기본값
-    internal static void Pref_Load_Int(ref int _f, int _min, string _name)
+    internal static void Pref_Load_Int(ref int _f, int _def, string _name)
     {
         if (PlayerPrefs.HasKey(_name))
         {
             _f = PlayerPrefs.GetInt(_name);
             return;
         }
-        _f = _min;
+        _f = _def;
     }
 
     // 게임 설정을 적용
@@ -687,15 +687,15 @@ public class database : MonoBehaviour
         return _sts[_num];
     }
     // 문자열의 ^ 표시 부분을 치환
-    internal static void Text_Replace(ref char[] _ch, int j, char _c, char[] _int, ref int _out)
+    internal static void Text_Replace(ref char[] _ch, int j, char _c, char[] _ins, ref int _out)
     {
         _out = 0;
-        if (_ch == null || _ch.Length <= j || _int == null || _int.Length == 0)
+        if (_ch == null || _ch.Length <= j || _ins == null || _ins.Length == 0)
         {
             return;
         }
-        // The marker is the two characters '^' and _c. They are overwritten in place by _int,
-        // which makes the array longer by _int.Length - 2.
+        // The marker is the two characters '^' and _c. They are overwritten in place by _ins,
+        // which makes the array longer by _ins.Length - 2.
         bool _b = _ch[j] == '^';
         if (_b)
         {
@@ -706,8 +706,8 @@ public class database : MonoBehaviour
             {
                 // The caller adds _out to its index so that scanning resumes after the inserted
                 // text and does not match markers inside it.
-                _out = _int.Length - 2;
-                char[] _char = new char[_ch.Length + _int.Length - 2];
+                _out = _ins.Length - 2;
+                char[] _char = new char[_ch.Length + _ins.Length - 2];
                 for (int _k = 0; _k < _ch.Length; _k++)
                 {
                     if (_k <= j)
@@ -716,37 +716,37 @@ public class database : MonoBehaviour
                     }
                     else
                     {
-                        // Characters after the marker shift right by _int.Length - 2. The marker
+                        // Characters after the marker shift right by _ins.Length - 2. The marker
                         // character at j + 1 is shifted and then overwritten by the copy below.
-                        _char[_k + _int.Length - 2] = _ch[_k];
+                        _char[_k + _ins.Length - 2] = _ch[_k];
                     }
                 }
                 _ch = _char;
-                for (int _k = 0; _k < _int.Length; _k++)
+                for (int _k = 0; _k < _ins.Length; _k++)
                 {
                     if (j + _k < _ch.Length)
-                        _ch[j + _k] = _int[_k];
+                        _ch[j + _k] = _ins[_k];
                 }
             }
         }
     }
     public string Text_Load(int _num, int _type, string _st)
     {
-        char[] _str = Text_Load(_num, _type).ToCharArray();
+        char[] _ch = Text_Load(_num, _type).ToCharArray();
         // Every "^d" in the localized text is replaced by _st, for example "Day ^d" with "12"
         // becomes "Day 12". _st must not be null.
-        for (int i = 0; i < _str.Length - 1; i++)
+        for (int i = 0; i < _ch.Length - 1; i++)
         {
-            if (i == _str.Length)
+            if (i == _ch.Length)
             {
-                _str[i] = '\0';
+                _ch[i] = '\0';
                 break;
             }
             int _plus = 0;
-            Text_Replace(ref _str, i, 'd', _st.ToCharArray(), ref _plus);
+            Text_Replace(ref _ch, i, 'd', _st.ToCharArray(), ref _plus);
             i += _plus;
         }
-        return new string(_str);
+        return new string(_ch);
     }
 
     // 효과음 재생
@@ -856,10 +856,10 @@ public class database : MonoBehaviour
     // 정수 형태의 날짜로 월 일 구분
     public void Int_to_Date(ref int d_mon, ref int d_day, int _date)
     {
-        int Day_Out(int y)
+        int Day_Out(int _m)
         {
             int _d;
-            switch (y)
+            switch (_m)
             {
                 case 1:
                 case 3:
@@ -871,7 +871,7 @@ public class database : MonoBehaviour
                     _d = 31;
                     break;
                 default:
-                    _d = y == 2 ? 28 : 30;
+                    _d = _m == 2 ? 28 : 30;
                     break;
             }
             return _d;

@@ -12,10 +12,10 @@ public class encoder : MonoBehaviour
         if (database == null) return;
         if (File.Exists("Data/" + _name + ".xml")) Record_Act(_name);
     }
-    void Record_Act(string x)
+    void Record_Act(string _name)
     {
         XmlDocument _doc = new XmlDocument();
-        string _st = "Data/" + x + ".xml";
+        string _st = "Data/" + _name + ".xml";
         _doc.Load(_st);
 
         XmlNode _node = null;
@@ -31,7 +31,7 @@ public class encoder : MonoBehaviour
         _node.RemoveAll();
         _node.InnerText = _str;
 
-        _doc.Save("Data/_" + x + ".xml");
+        _doc.Save("Data/_" + _name + ".xml");
     }
 
     public void Load_Item(string _name)

@@ -46,18 +46,18 @@ public class player : body_parents {
     }
 
     public void Body_Create () {
-        void Destory_Part (SpriteRenderer _object) {
+        void Destroy_Part (SpriteRenderer _object) {
             if (_object != null) { Destroy(_object.gameObject); }
         }
 
-        SpriteRenderer Part_Create (string _name, Transform _par, int _matrial, float _z) {
+        SpriteRenderer Part_Create (string _name, Transform _par, int _material, float _z) {
             GameObject _g = new GameObject(_name);
             if (_par != null) { _g.transform.SetParent(_par); }
             _g.transform.localScale    = Vector3.one;
             _g.transform.localPosition = new Vector3(0, 0, _z * -0.001f);
 
             SpriteRenderer _r = _g.AddComponent<SpriteRenderer>();
-                    Material_(ref _r, database.s_mtrl, _matrial);
+                    Material_(ref _r, database.s_mtrl, _material);
 
             return _r;
         }
@@ -67,8 +67,8 @@ public class player : body_parents {
         if (_prt == null) {
             _prt = new Parts();
         } else {
-            Destory_Part(_prt.body); Destory_Part(_prt.eyes); Destory_Part(_prt.hair);
-            Destory_Part(_prt.clth); Destory_Part(_prt.band);
+            Destroy_Part(_prt.body); Destroy_Part(_prt.eyes); Destroy_Part(_prt.hair);
+            Destroy_Part(_prt.clth); Destroy_Part(_prt.band);
         }
 
         _prt.body = Part_Create("body", transform      , 2, 0);
@@ -87,7 +87,7 @@ public class player : body_parents {
     }
 
     public void Body_Load () {
-        void Nomal_Load () {
+        void Normal_Load () {
             Sprite_Load(ref _prt.s_body, database.s_base, 0);
             Sprite_Load(ref _prt.s_eyes, database.s_face, 10);
             // A special body (_spe above 0) overrides the chosen hair with face set _spe + 10.
@@ -116,7 +116,7 @@ public class player : body_parents {
 
         if (database == null || _prt == null || database._bas == null) { return; }
 
-        Nomal_Load();
+        Normal_Load();
         Body_Color();
     }
 

@@ -48,7 +48,7 @@ public class salon : MonoBehaviour
 				database.Play_Sfx(1);
 				Button_Off();
 			}
-		// Chang Part
+		// Change Part
 			if(Input.GetKeyDown(KeyCode.RightArrow)){Button_Up(false);}
 			if(Input.GetKeyDown(KeyCode.LeftArrow)){Button_Up(true);}
 			if(Input.GetKeyDown(KeyCode.DownArrow)){Arrow_Next(false);}

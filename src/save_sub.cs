@@ -31,15 +31,15 @@ public class save_sub : MonoBehaviour
 
     public void Save_On()
     {
-        int _cost;
-        int _datas;
+        int _gld;
+        int _date;
         bool _exist;
-        Loading_Data(out _cost, out _datas, out _exist, _num);
+        Loading_Data(out _gld, out _date, out _exist, _num);
 
         int _mon = 1;
         int _day = 1;
-        t_coi.text = "COIN :  " + (_cost == 0 ? (object)_cost : string.Format("{0:#,###}", _cost)) + "C";
-        database.Int_to_Date(ref _mon, ref _day, _datas);
+        t_coi.text = "COIN :  " + (_gld == 0 ? (object)_gld : string.Format("{0:#,###}", _gld)) + "C";
+        database.Int_to_Date(ref _mon, ref _day, _date);
         if (t_dat != null) t_dat.text = "DATE :  " + database.Month_Out(_mon) + " / " + _day.ToString();
 
         if (o_act != null) o_act.SetActive(_exist);

@@ -93,7 +93,7 @@ public class scroll : MonoBehaviour
 		{
 			if (rc_bar != null && rc_scroll != null)
 			{
-				Sroll_Size();
+				Scroll_Size();
 			}
 		}
 
@@ -246,7 +246,7 @@ public class scroll : MonoBehaviour
 		Scroll_Max(_x, max, min);
 	}
 
-	public	void	Sroll_Size()
+	public	void	Scroll_Size()
 	{
 		if (rc_bar == null || rc_scroll == null)
 		{
@@ -310,14 +310,14 @@ public class scroll : MonoBehaviour
 			_xsave		=	rc_bar.rect.width;
 			_ysave		=	rc_bar.rect.height;
 
-			// Scroll_Reset calls Sroll_Size again; the saved sizes already match here, so there is
+			// Scroll_Reset calls Scroll_Size again; the saved sizes already match here, so there is
 			// no second reset.
 			Scroll_Reset();
 		}
 	}
 	public	void	Scroll_Reset()
 	{
-		Sroll_Size();
+		Scroll_Size();
 
 		float	max;
 		float	min;
@@ -369,11 +369,11 @@ public class scroll : MonoBehaviour
 	{
 		// Distance the content can travel: hidden elements times s_one. It is 0 when everything
 		// fits.
-		float	y	=	(s_count - s_count_m)	* s_one;
+		float	dist	=	(s_count - s_count_m)	* s_one;
 
 		if (s_count_m	>	s_count)
 		{
-			y	=	0;
+			dist	=	0;
 		}
 
 		float	nor;
@@ -400,11 +400,11 @@ public class scroll : MonoBehaviour
 		{
 			if (_x)
 			{
-				move_obj.anchoredPosition	=	new Vector2(y	*	nor, 0f);
+				move_obj.anchoredPosition	=	new Vector2(dist	*	nor, 0f);
 			}
 			else
 			{
-				move_obj.anchoredPosition	=	new Vector2(0f, y	*	nor);
+				move_obj.anchoredPosition	=	new Vector2(0f, dist	*	nor);
 			}
 		}
 	}
@@ -523,8 +523,8 @@ public class scroll : MonoBehaviour
 			_per	=	Mathf.Round(_per * 1000)				* 0.001f;
 		}
 	}
-	public	void	Output_Y(out float _per)
+	public	void	Output_Y(out float _y)
 	{
-		_per	=	move_obj.anchoredPosition.y;
+		_y	=	move_obj.anchoredPosition.y;
 	}
 }

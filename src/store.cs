@@ -95,7 +95,7 @@ public class store : MonoBehaviour
 	}
 	public void Key_Check()
 	{
-		// Prievent
+		// Prevent
 		_keyCheck = true;
 		_timing = 0.03f;
 	}
