@@ -337,8 +337,7 @@ public class database : MonoBehaviour
         {
             return;
         }
-        Vector3 vec = _camera.ScreenToViewportPoint(Input.mousePosition);
-        p_viw = vec;
+        p_viw = _camera.ScreenToViewportPoint(Input.mousePosition);
         p_wrl = _camera.ScreenToWorldPoint(Input.mousePosition);
     }
 
@@ -530,12 +529,11 @@ public class database : MonoBehaviour
         _bas.d_reg = _bas.s_reg + _plus_status[2];
 
         // The cleanliness cap is 100 plus the final d_reg, so cleanliness held above a lowered cap
-        // is cut down on the next line.
+        // is cut down below.
         int _max = 100 + _bas.d_reg;
-        int _cln = Mathf.RoundToInt(_max);
 
         _bas.s_eng = 100 + _bas.d_str * 2;
-        _bas.s_cln = _cln;
+        _bas.s_cln = _max;
         _bas.d_cln = Mathf.Min(_bas.d_cln, _bas.s_cln);
 
         // 경험치 10 단위로 단계 구분 (최대 9단계), 단계 내부는 선형 보간
@@ -696,13 +694,11 @@ public class database : MonoBehaviour
         }
         // The marker is the two characters '^' and _c. They are overwritten in place by _ins,
         // which makes the array longer by _ins.Length - 2.
-        bool _b = _ch[j] == '^';
-        if (_b)
+        if (_ch[j] == '^')
         {
             // This reads j + 1 without a bounds check, so callers must keep j below _ch.Length -
             // 1.
-            bool _b_ = _ch[j + 1] == _c;
-            if (_b_)
+            if (_ch[j + 1] == _c)
             {
                 // The caller adds _out to its index so that scanning resumes after the inserted
                 // text and does not match markers inside it.
@@ -824,17 +820,15 @@ public class database : MonoBehaviour
     // 전달된 1차원 배열과 순번에 따라서 스프라이드를 출력
     public Sprite Sprite_Input(Sprites[] _s, Vector2Int _v)
     {
-        Sprite _out = null;
         if (_s == null || _v.x < 0 || _v.y < 0 || _s.Length <= _v.x || _s[_v.x] == null)
         {
-            return _out;
+            return null;
         }
         if (_s[_v.x]._spr == null || _s[_v.x]._spr.Length <= _v.y)
         {
-            return _out;
+            return null;
         }
-        _out = _s[_v.x]._spr[_v.y];
-        return _out;
+        return _s[_v.x]._spr[_v.y];
     }
 
     // 전달된 값에 따라 보유량 체크

@@ -61,8 +61,7 @@ public class encoder : MonoBehaviour
         if (database.ast_vec == null) return;
 
         XmlDocument _doc = new XmlDocument();
-        string _file_contents = database.ast_vec.text;
-        _doc.Load(new StringReader(_file_contents));
+        _doc.Load(new StringReader(database.ast_vec.text));
 
         XmlElement _ele = _doc["vector"];
 
@@ -76,8 +75,7 @@ public class encoder : MonoBehaviour
         if (database.ast_clr == null) return;
 
         XmlDocument _doc = new XmlDocument();
-        string _file_contents = database.ast_clr.text;
-        _doc.Load(new StringReader(_file_contents));
+        _doc.Load(new StringReader(database.ast_clr.text));
 
         XmlElement _ele = _doc["color"];
 

@@ -233,7 +233,7 @@ public class player : body_parents {
         Vector3 _p = transform.localPosition;
 
         // A blocker halts movement entirely for this frame, with no partial step.
-        if (Check((Vector2)_p, _left ? 1 : 0, ref b)) { return; }
+        if (Check(_p, _left ? 1 : 0, ref b)) { return; }
 
         transform.localPosition = new Vector3(_p.x + (_left ? -1 : 1) * (Time.deltaTime * b._s), _p.y, _p.z);
     }

@@ -179,7 +179,7 @@ public class store : MonoBehaviour
 		if(_dir <= 0 || _scr == null){return;}
 
 		// Row of the target slot; slots 4 and 5 are both row 2.
-		float saveNum = Mathf.Floor((float)target * 0.5f);
+		float saveNum = Mathf.Floor(target * 0.5f);
 			_scr.Output_Y(out float scr_output);
 			float maskHeight = _scr.mask_obj.rect.height;
 			float tileNum = maskHeight * (_scr.s_count - 9f) / (3f * _scr.s_count);
@@ -204,7 +204,7 @@ public class store : MonoBehaviour
 		{
 			GameObject sub = Instantiate(_sub.gameObject, _par);
 			// Two columns: slot 5 becomes x = 1, y = 2, placed at (104, -63).
-			int y=Mathf.FloorToInt((float)i * 0.5f), x=i-(y*2);
+			int y=Mathf.FloorToInt(i * 0.5f), x=i-(y*2);
 			sub.name = "Item" + i.ToString();
 			// Pos
 			sub.transform.localPosition = new Vector3(-104 + (208 * x), 69 - (66 * y), 0f);
