@@ -28,27 +28,27 @@ public class Basic
     public int s_eng; // 기초 활력
     public int s_cln; // 기초 청결
     public int d_eng; // 최종 활력
-    public int d_gld; // 휴지 재고량
+    public int d_gld; // 보유 코인
     public int d_exp; // 보유 경험치
     public int d_cln; // 보유 청결
-    public int d_pri; // 보유 위생관
+    public int d_pri; // 호객 가격
     public int d_eat; // 보유 식량
-    public int d_day; // 보유 일수
+    public int d_day; // 출력 일
     public int d_mon; // 출력 월
     public int d_str; // 최종 근력
     public int d_int; // 최종 지력
     public int d_reg; // 최종 정력
     public float d_per; // 적중률
 
-    public int i_har; // 염색약 사용
+    public int i_har; // 머리 모양
     public int i_clt; // 옷 타입
     public int i_bed; // 기상 연출
     public int c_skn; // 피부 타입
-    public int c_har; // 머리 타입
-    public int c_ppl; // 손님 인원수
-    public int c_clt; // 손님 의상
+    public int c_har; // 머리 색상
+    public int c_ppl; // 눈동자 색상
+    public int c_clt; // 의상 색상
     public int[] h_clt; // 옷 보유수
-    public int[] h_itm; // 개요 보유수
+    public int[] h_itm; // 아이템 보유수
     public int[] h_har; // 색상 보유수
     public Basic() { }
 }
@@ -155,12 +155,12 @@ public class database : MonoBehaviour
     // 본체 소스 타입
     [HideInInspector] public Sprites[] s_base; // 본체 기본 이미지
     [HideInInspector] public Sprites[] s_face; // 본체 얼굴 이미지
-    [HideInInspector] public Sprites[] s_man; // 본체 정력 이미지
+    [HideInInspector] public Sprites[] s_man; // 행인 이미지
     [HideInInspector] public Sprites_Array[] s_clth; // 의상 이미지
 
     // 위치 불러오기
-    [HideInInspector] public Vectors[] v_pose; // 업력
-    [HideInInspector] public Vectors[] v_man; // 정력
+    [HideInInspector] public Vectors[] v_pose; // 포즈 좌표
+    [HideInInspector] public Vectors[] v_man; // 행인 좌표
 
     // 색상 불러오기
     [HideInInspector] public Colors[] s_clrs; // 피부
@@ -168,7 +168,7 @@ public class database : MonoBehaviour
 
     // 정수 불러오기
     [HideInInspector] public Ints[] i_clt; // 의상의 보정치
-    [HideInInspector] public Ints[] i_itm; // 개요의 보정치
+    [HideInInspector] public Ints[] i_itm; // 아이템의 보정치
 
     // 기능
     [HideInInspector] public Sets _set; // 게임 설정

@@ -206,7 +206,7 @@ public class salon : MonoBehaviour
 				{
 					case 1: set = 15; break;// Hair
 					case 2: set = 7; break;// Skin
-					case 3: set = 11; break;// People
+					case 3: set = 11; break;// Pupil
 				}
 				// Ranges are inclusive: hair style 0-9, hair colour 0-15, skin 0-7, eye 0-11;
 				// stepping past either end wraps to the other.

@@ -27,7 +27,7 @@ public class setting : MonoBehaviour
 	private int			sizeSfx;			//		0 ~ 10	-	10단위
 	private int			sizeMsc;			//		0 ~ 10	-	10단위
 	private int			sizeLng;			//		0 ~ max
-	private int			sizeRes;			//		0 ~ 1
+	private int			sizeRes;			//		0 ~ max
 	private int			_num;				//		이벤트
 
 	private bool		sizeFul;			//		풀스크린 여부

@@ -109,8 +109,7 @@ public class title : MonoBehaviour
 
 	public	void	Title_On(bool _on)
 	{
-		// Selection goes back to the first entry before the visibility change, and the move sound
-		// plays if it was elsewhere.
+		// Selection goes back to the first entry before the visibility change, with no move sound.
 		_num	=	0;
 		Event_Option(_num);
 		
