@@ -3,7 +3,7 @@ using Xunit;
 
 public class boot_test
 {
-	// job 1: data, sprite sets, settings defaults, strings, resolution, music after 1 s; the title shown, the game hidden
+	// data, sprite sets, settings defaults, strings, resolution, music after 1 s; the title shown, the game hidden
 	[Fact]
 	public void Boot()
 	{

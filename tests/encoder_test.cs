@@ -4,7 +4,7 @@ using Xunit;
 
 public class encoder_test
 {
-	// job 26: record data turns Data/data.xml into the encrypted Data/_data.xml that boot reads
+	// record data turns Data/data.xml into the encrypted Data/_data.xml that boot reads
 	[Fact]
 	public void Record_Then_Load()
 	{

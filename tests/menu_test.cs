@@ -4,7 +4,7 @@ using Xunit;
 
 public class menu_test
 {
-	// job 2: New game resets the state, fades, then shows the street, player, tout and status
+	// New game resets the state, fades, then shows the street, player, tout and status
 	[Fact]
 	public void New_Game()
 	{
@@ -22,7 +22,7 @@ public class menu_test
 		}
 	}
 
-	// job 3: Quit asks first; X cancels, Z quits
+	// Quit asks first; X cancels, Z quits
 	[Fact]
 	public void Quit()
 	{
@@ -40,7 +40,7 @@ public class menu_test
 		}
 	}
 
-	// job 4: each setting steps, applies, is saved and read back at the next start
+	// each setting steps, applies, is saved and read back at the next start
 	[Fact]
 	public void Settings()
 	{
@@ -67,7 +67,7 @@ public class menu_test
 		}
 	}
 
-	// job 20: X opens and closes the pause menu; Title asks first, then goes back to the title
+	// X opens and closes the pause menu; Title asks first, then goes back to the title
 	[Fact]
 	public void Pause_Menu()
 	{
@@ -87,7 +87,7 @@ public class menu_test
 		}
 	}
 
-	// job 27: text_load labels show the current language and follow a change
+	// text_load labels show the current language and follow a change
 	[Fact]
 	public void Labels()
 	{

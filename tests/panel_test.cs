@@ -3,7 +3,7 @@ using Xunit;
 
 public class panel_test
 {
-	// job 19: the status panel shows every stat, the hit chance and the date; C toggles its detail
+	// the status panel shows every stat, the hit chance and the date; C toggles its detail
 	[Fact]
 	public void Status()
 	{
@@ -21,7 +21,7 @@ public class panel_test
 		}
 	}
 
-	// job 23: up to five notices stacked 40 px apart, each gone after 3 s
+	// up to five notices stacked 40 px apart, each gone after 3 s
 	[Fact]
 	public void Notices()
 	{
@@ -38,7 +38,7 @@ public class panel_test
 		}
 	}
 
-	// job 24: effects at the effect volume, one per 0.02 s on free sources; music loops
+	// effects at the effect volume, one per 0.02 s on free sources; music loops
 	[Fact]
 	public void Sounds()
 	{

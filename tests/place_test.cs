@@ -2,7 +2,7 @@ using Xunit;
 
 public class place_test
 {
-	// job 11: the shower costs 10 energy and cleans to the maximum; refused below 10 energy
+	// the shower costs 10 energy and cleans to the maximum; refused below 10 energy
 	[Fact]
 	public void Shower()
 	{
@@ -22,7 +22,7 @@ public class place_test
 		}
 	}
 
-	// job 13: training takes 50 energy and 100 coins for +5; refused with the right notice
+	// training takes 50 energy and 100 coins for +5; refused with the right notice
 	[Fact]
 	public void Training()
 	{
@@ -44,7 +44,7 @@ public class place_test
 		}
 	}
 
-	// job 18: a note spot shows its text until X
+	// a note spot shows its text until X
 	[Fact]
 	public void Note()
 	{

@@ -3,7 +3,7 @@ using Xunit;
 
 public class save_test
 {
-	// job 12: sleep: the next day, energy back to its maximum, a notice
+	// sleep: the next day, energy back to its maximum, a notice
 	[Fact]
 	public void Sleep()
 	{
@@ -19,7 +19,7 @@ public class save_test
 		}
 	}
 
-	// job 21: save: Z, caution, Z writes the slot, which then shows its coins and date
+	// save: Z, caution, Z writes the slot, which then shows its coins and date
 	[Fact]
 	public void Save()
 	{
@@ -40,7 +40,7 @@ public class save_test
 		}
 	}
 
-	// job 22: continue: an empty slot is refused; Z, caution, Z loads the slot and enters the game
+	// continue: an empty slot is refused; Z, caution, Z loads the slot and enters the game
 	[Fact]
 	public void Continue()
 	{

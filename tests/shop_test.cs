@@ -14,7 +14,7 @@ public class shop_test
 		_p.Key("z");
 	}
 
-	// job 14: the clothes shop: arrows, confirm, buy; refused when owned or too dear
+	// the clothes shop: arrows, confirm, buy; refused when owned or too dear
 	[Fact]
 	public void Clothes_Shop()
 	{
@@ -43,7 +43,7 @@ public class shop_test
 		}
 	}
 
-	// job 15: the wardrobe wears an owned outfit in one of 3 colours: look reloaded, bonuses applied
+	// the wardrobe wears an owned outfit in one of 3 colours: look reloaded, bonuses applied
 	[Fact]
 	public void Wardrobe()
 	{
@@ -67,7 +67,7 @@ public class shop_test
 		}
 	}
 
-	// job 16: the item bag toggles an owned equippable item, and its effect applies
+	// the item bag toggles an owned equippable item, and its effect applies
 	[Fact]
 	public void Item_Bag()
 	{
@@ -98,7 +98,7 @@ public class shop_test
 		}
 	}
 
-	// job 28: the item shop: a count item in steps of 5 at a scaled price, an equippable item once; refused when too dear or owned
+	// the item shop: a count item in steps of 5 at a scaled price, an equippable item once; refused when too dear or owned
 	[Fact]
 	public void Item_Shop()
 	{
@@ -133,7 +133,7 @@ public class shop_test
 		}
 	}
 
-	// job 17: the salon cycles four parts, 200 coins a changed part; applied, or refused when short
+	// the salon cycles four parts, 200 coins a changed part; applied, or refused when short
 	[Fact]
 	public void Salon()
 	{
@@ -159,7 +159,7 @@ public class shop_test
 		}
 	}
 
-	// job 25: the shop list scrolls with the selection and with the mouse wheel over it
+	// the shop list scrolls with the selection and with the mouse wheel over it
 	[Fact]
 	public void Scroll()
 	{

@@ -3,7 +3,7 @@ using Xunit;
 
 public class street_test
 {
-	// job 5: left/right walk (shift 1.5x), frames and footsteps, blockers; the camera follows
+	// left/right walk (shift 1.5x), frames and footsteps, blockers; the camera follows
 	[Fact]
 	public void Walk()
 	{
@@ -24,7 +24,7 @@ public class street_test
 		}
 	}
 
-	// job 6: passers-by spawn at either end, walk, leave past the ends; one in reach registers with the tout
+	// passers-by spawn at either end, walk, leave past the ends; one in reach registers with the tout
 	[Fact]
 	public void Street()
 	{
@@ -46,7 +46,7 @@ public class street_test
 		}
 	}
 
-	// job 7: a pitch costs energy, waits 1.2 s, then wins or loses by the roll; refused when energy is low
+	// a pitch costs energy, waits 1.2 s, then wins or loses by the roll; refused when energy is low
 	[Fact]
 	public void Pitch()
 	{
@@ -76,7 +76,7 @@ public class street_test
 		}
 	}
 
-	// job 8: confirm, the customer follows; at the deal place Z plays the pose scene, which settles the deal by itself
+	// confirm, the customer follows; at the deal place Z plays the pose scene, which settles the deal by itself
 	[Fact]
 	public void Deal()
 	{
@@ -107,7 +107,7 @@ public class street_test
 		}
 	}
 
-	// job 9: at the price spot up/down step the price by 5 within 10..120+charm, and the hit chance follows
+	// at the price spot up/down step the price by 5 within 10..120+charm, and the hit chance follows
 	[Fact]
 	public void Price()
 	{
@@ -134,7 +134,7 @@ public class street_test
 		}
 	}
 
-	// job 10: Up at a door fades and moves the player, and the customer 0.5 s later
+	// Up at a door fades and moves the player, and the customer 0.5 s later
 	[Fact]
 	public void Door()
 	{
