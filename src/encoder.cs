@@ -20,9 +20,9 @@ public class encoder : MonoBehaviour
 
         XmlNode _node = null;
 
-        foreach (XmlNode _st2 in _doc)
+        foreach (XmlNode _sub in _doc)
         {
-            _node = _st2;
+            _node = _sub;
         }
 
         if (_node == null) return;

@@ -12,9 +12,9 @@ public class text_load : MonoBehaviour
 	private database		database;			//		Database
 	private Text			_text;
 
-	public	int				_type	=	0;	//		0 - 이름표 / 로스터 / 스테이터스, 1 - 아이템, 2 - 마법 / 특기
+	public	int				_type	=	0;	//		0 - Basic, 1 - Data, 2 - Notice, 3 - Dialog, 4 - Detail, 5 - Item
 
-	public	int				_number	=	0;	//		줄바꿈 요소
+	public	int				_number	=	0;	//		문자열 번호
 
 	public	string			_add;
 
